@@ -15,7 +15,14 @@ namespace UnityEngine
         /// The loop's clock advances one sixtieth of a second a frame.
         /// </summary>
         public const float frameTime = 1f / 60f;
-        public static float time;
+        public static int frame;
+
+        public static float time {
+            get {
+                return frame * frameTime;
+            }
+        }
+
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
@@ -60,7 +67,7 @@ namespace UnityEngine
 
         public static void Frame()
         {
-            time += frameTime;
+            frame++;
             foreach (MonoBehaviour b in Behaviours(objects.ToList())) {
                 Wake(b);
                 if (b.awoken && !b.started && !b.destroyed && b.gameObject.activeInHierarchy) {

@@ -188,7 +188,7 @@ namespace UnityEngine
         {
             object wait = routine.Current;
             if (wait is WaitForSecondsRealtime w) {
-                return Engine.time >= w.until;
+                return Engine.frame >= w.until;
             }
             if (wait is AsyncOperation op) {
                 return op.isDone;
@@ -205,11 +205,14 @@ namespace UnityEngine
 
     public class WaitForSecondsRealtime
     {
-        internal readonly float until;
+        internal readonly int until;
 
+        /// <summary>
+        /// Counted in whole frames of the loop's clock.
+        /// </summary>
         public WaitForSecondsRealtime(float time)
         {
-            until = Engine.time + time;
+            until = Engine.frame + (int)System.Math.Round(time / Engine.frameTime);
         }
     }
 }
