@@ -380,7 +380,7 @@ public class GameCode : MonoBehaviour
                     {
                         tilemap.SetTile(coordinate, crossTile);
                         lastUsedTile = crossTile;
-                        gameSound.playFillSound();
+                        gameSound.playCrossSound();
                     }
                 }
                 else
@@ -414,7 +414,7 @@ public class GameCode : MonoBehaviour
                     lastUsedTile = crossTile;
                     gameSound.playCrossSound();
                 }
-                else if(tilemap.GetTile(coordinate) == filledTile)
+                else if(tilemap.GetTile(coordinate) == filledTile || tilemap.GetTile(coordinate) == crossTile)
                 { 
                     tilemap.SetTile(coordinate, emptyTile);
                     lastUsedTile = emptyTile; 

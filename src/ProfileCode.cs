@@ -355,6 +355,7 @@ public class ProfileCode : MonoBehaviour
         if (deletingProfile == 5) {
             DeleteProfile5();
         }
+        Config.Instance.profiles.Save();
         // Reset so that a later confirm without a new dialog deletes nothing.
         deletingProfile = 0;
         popupPanel.SetActive(false);
@@ -408,7 +409,7 @@ public class ProfileCode : MonoBehaviour
     /// </summary>
     public void DeleteProfile2() {
         if (Directory.Exists(Path.Combine(Application.persistentDataPath, "./StreamingAssets/" + profile2 + "/"))) {
-            Directory.Delete(Path.Combine(Application.persistentDataPath, "./StreamingAssets/" + profile2 + "/"));
+            Directory.Delete(Path.Combine(Application.persistentDataPath, "./StreamingAssets/" + profile2 + "/"), true);
         }
 
         profile2 = profile3;
@@ -437,7 +438,7 @@ public class ProfileCode : MonoBehaviour
     /// </summary>
     public void DeleteProfile3() {
         if (Directory.Exists(Path.Combine(Application.persistentDataPath, "./StreamingAssets/" + profile3 + "/"))) {
-            Directory.Delete(Path.Combine(Application.persistentDataPath, "./StreamingAssets/" + profile3 + "/"));
+            Directory.Delete(Path.Combine(Application.persistentDataPath, "./StreamingAssets/" + profile3 + "/"), true);
         }
 
         profile3 = profile4;
@@ -461,7 +462,7 @@ public class ProfileCode : MonoBehaviour
     /// </summary>
     public void DeleteProfile4() {
         if (Directory.Exists(Path.Combine(Application.persistentDataPath, "./StreamingAssets/" + profile4 + "/"))) {
-            Directory.Delete(Path.Combine(Application.persistentDataPath, "./StreamingAssets/" + profile4 + "/"));
+            Directory.Delete(Path.Combine(Application.persistentDataPath, "./StreamingAssets/" + profile4 + "/"), true);
         }
 
         profile4 = profile5;
@@ -477,7 +478,7 @@ public class ProfileCode : MonoBehaviour
     }
     public void DeleteProfile5() {
         if (Directory.Exists(Path.Combine(Application.persistentDataPath, "./StreamingAssets/" + profile5 + "/"))) {
-            Directory.Delete(Path.Combine(Application.persistentDataPath, "./StreamingAssets/" + profile5 + "/"));
+            Directory.Delete(Path.Combine(Application.persistentDataPath, "./StreamingAssets/" + profile5 + "/"), true);
         }
 
         profile5 = string.Empty;
