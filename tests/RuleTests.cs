@@ -68,6 +68,22 @@ public class StartRuleTests
         Assert.Contains("text TextPlay: Play", Game.Play(folder, Game.Menu + "\nshow", "de_DE.UTF-8"));
         Assert.Contains("text TextPlay: Play", Game.Play(folder, Game.Menu + "\nshow", "cs_CZ.UTF-8"));
     }
+
+    [Fact]
+    public void WithoutLanguageChoiceTheDefaultIsUsedAndTheListHidden()
+    {
+        string path = Path.Combine(UnityEngine.Application.streamingAssetsPath, "config.xml");
+        string shipped = File.ReadAllText(path);
+        try {
+            File.WriteAllText(path, shipped.Replace("<langSelectOption>true", "<langSelectOption>false"));
+            string output = Game.Play(Game.Folder(), Game.Menu + "\nclick Options\nshow", "cs_CZ.UTF-8");
+            Assert.Contains("text TextBack: Back\nslider MasterSlider", output);
+            Assert.DoesNotContain("Language", output);
+        }
+        finally {
+            File.WriteAllText(path, shipped);
+        }
+    }
 }
 
 public class ProfileRuleTests
