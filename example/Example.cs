@@ -165,7 +165,7 @@ static class Example
             float db;
             return p + " " + (mixer.GetFloat(p, out db) ? db.ToString("0.0", CultureInfo.InvariantCulture) + " dB" : "unset");
         })));
-        foreach (GameObject go in Engine.Objects.ToList()) {
+        foreach (GameObject go in Engine.Objects) {
             Text text = go.GetComponent<Text>();
             Button button = go.GetComponent<Button>();
             InputField field = go.GetComponent<InputField>();

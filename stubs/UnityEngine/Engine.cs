@@ -60,7 +60,7 @@ namespace UnityEngine
             int first = objects.Count;
             builders[name]();
             sceneOpened?.Invoke(name);
-            foreach (MonoBehaviour b in Behaviours(objects.Skip(first).ToList())) {
+            foreach (MonoBehaviour b in Behaviours(objects.Skip(first))) {
                 Wake(b);
             }
         }
@@ -68,14 +68,14 @@ namespace UnityEngine
         public static void Frame()
         {
             frame++;
-            foreach (MonoBehaviour b in Behaviours(objects.ToList())) {
+            foreach (MonoBehaviour b in Behaviours(objects)) {
                 Wake(b);
                 if (b.awoken && !b.started && !b.destroyed && b.gameObject.activeInHierarchy) {
                     b.started = true;
                     Call(b, "Start");
                 }
             }
-            foreach (MonoBehaviour b in Behaviours(objects.ToList())) {
+            foreach (MonoBehaviour b in Behaviours(objects)) {
                 if (b.started && !b.destroyed && b.gameObject.activeInHierarchy) {
                     Call(b, "Update");
                 }
@@ -124,7 +124,10 @@ namespace UnityEngine
             }
         }
 
-        static IEnumerable<MonoBehaviour> Behaviours(List<GameObject> list)
+        /// <summary>
+        /// The behaviours of these objects as they are now; objects made while they run are not in it.
+        /// </summary>
+        static List<MonoBehaviour> Behaviours(IEnumerable<GameObject> list)
         {
             return list.SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList();
         }
@@ -193,7 +196,7 @@ namespace UnityEngine
         public static SystemLanguage systemLanguage {
             get {
                 CultureInfo culture = CultureInfo.CurrentUICulture;
-                while (!culture.IsNeutralCulture && !culture.Parent.Equals(CultureInfo.InvariantCulture) && !culture.Equals(CultureInfo.InvariantCulture)) {
+                while (!culture.IsNeutralCulture && !culture.Parent.Equals(CultureInfo.InvariantCulture)) {
                     culture = culture.Parent;
                 }
                 SystemLanguage language;
