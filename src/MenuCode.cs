@@ -197,13 +197,14 @@ public class MenuCode : UnityEngine.MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// An empty name aborts; otherwise the name always goes into Profile1, replacing whatever was
-	/// there, and becomes the active profile.
+	/// An empty name, or one that is not a single folder name inside the profile area, aborts;
+	/// otherwise the name always goes into Profile1, replacing whatever was there, and becomes the
+	/// active profile.
 	/// </summary>
 	public void AddProfile() {
 		SoundButton.Instance.ButtonPlay();
 		
-		if (addingText.text == string.Empty)
+		if (addingText.text == string.Empty || System.IO.Path.GetFileName(addingText.text) != addingText.text || addingText.text.Trim('.') == string.Empty)
 			return;
 			
 		Config.Instance.profiles.Profile1 = addingText.text;

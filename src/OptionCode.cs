@@ -19,14 +19,15 @@ public class OptionCode : MonoBehaviour
 
     void Awake()
     {
-        // Set before the sliders are filled from PlayerPrefs. Assigning soundSlider.value can
-        // raise its change event and call SetSoundVolume; this flag swallows that first call so
-        // opening the screen plays no click.
+        // Set while the sliders are filled from PlayerPrefs. Assigning a slider's value can raise
+        // its change event and call SetMasterVolume or SetSoundVolume; this flag keeps them from
+        // playing the click, so opening the screen plays no click.
         muteSoundOnce = true;
         // Setting prefferences
         masterSlider.value = PlayerPrefs.GetFloat("MasterVolume", 1.0f);
         musicSlider.value = PlayerPrefs.GetFloat("MusicVolume", 1.0f);
         soundSlider.value = PlayerPrefs.GetFloat("SoundVolume", 1.0f);
+        muteSoundOnce = false;
         // The options are rebuilt from the configured localization files on every load. Index 0
         // stays selected when no stored language matches any file.
         languageDropdown.ClearOptions();
@@ -97,6 +98,9 @@ public class OptionCode : MonoBehaviour
         PlayerPrefs.SetFloat("MasterVolume", sliderValue);
         // The click plays at the new master level, so the player hears the change right away.
         // Music volume gives no such feedback.
+        if (muteSoundOnce) {
+            return;
+        }
         SoundButton.Instance.ButtonPlay();
    }
 
@@ -108,8 +112,8 @@ public class OptionCode : MonoBehaviour
    public void SetSoundVolume(float sliderValue) {
         mixer.SetFloat("SoundVolume", Mathf.Log10(sliderValue) * 20);
         PlayerPrefs.SetFloat("SoundVolume", sliderValue);
-        // Runs only once, for the value assigned in Awake. Every later change plays the click at
-        // the new effects level.
+        // Holds only for the value assigned in Awake. Every later change plays the click at the
+        // new effects level.
         if (muteSoundOnce) {
             muteSoundOnce = false;
             return;

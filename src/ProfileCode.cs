@@ -131,9 +131,8 @@ public class ProfileCode : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // GetKey is true on every frame the key is held. Repeated adds stop because a successful
-        // add clears the field through UpdateUI.
-        if (addingField.text != string.Empty && Input.GetKey("return")) {
+        // GetKeyDown is true only on the frame the key goes down, so holding it adds once.
+        if (addingField.text != string.Empty && Input.GetKeyDown(KeyCode.Return)) {
             AddProfile();
         }
     }
@@ -256,12 +255,13 @@ public class ProfileCode : MonoBehaviour
     }
 
     /// <summary>
-    /// Reads the displayed text of the input. An empty name does nothing.
+    /// Reads the displayed text of the input. An empty name, or one that is not a single folder
+    /// name inside the profile area, does nothing.
     /// </summary>
     public void AddProfile() {
         SoundButton.Instance.ButtonPlay();
         string newName = addingText.text;
-        if (newName == string.Empty) {
+        if (newName == string.Empty || Path.GetFileName(newName) != newName || newName.Trim('.') == string.Empty) {
             return;
         }
         // A name that matches an existing profile is refused, and focus goes back to the field so

@@ -52,7 +52,7 @@ public class SplashCode : MonoBehaviour
 
         // Runs once, showing the last splash for one second; with no splashes configured it runs
         // zero times.
-        for (int i = Config.Instance.cfg.splashScreens.Length - 1; i < Config.Instance.cfg.splashScreens.Length; i++)
+        for (int i = System.Math.Max(Config.Instance.cfg.splashScreens.Length - 1, 0); i < Config.Instance.cfg.splashScreens.Length; i++)
         {
 
             splashImage.sprite = splashes[i];

@@ -44,6 +44,22 @@ static class Game
     }
 
     /// <summary>
+    /// Plays on a fresh folder with one text of the shipped config.xml replaced, then puts it back.
+    /// </summary>
+    public static string PlayWithConfig(string shipped, string changed, string commands, string lang = "en_US.UTF-8")
+    {
+        string path = Path.Combine(UnityEngine.Application.streamingAssetsPath, "config.xml");
+        string text = File.ReadAllText(path);
+        try {
+            File.WriteAllText(path, text.Replace(shipped, changed));
+            return Play(Folder(), commands, lang);
+        }
+        finally {
+            File.WriteAllText(path, text);
+        }
+    }
+
+    /// <summary>
     /// What each show printed, in order; item 0 is what came before the first.
     /// </summary>
     public static string[] Shows(string output)

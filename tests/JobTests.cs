@@ -24,6 +24,8 @@ public class JobTests
         Assert.DoesNotContain("scene: Loading", shows[3]);
         Assert.Contains("slider LoadSlider", shows[4]);
         Assert.Contains("scene: Loading\nsound: song1\nscene: Menu", shows[4]);
+        string output = Game.PlayWithConfig("<splashScreens><splashImage>splash1.jpg</splashImage><splashImage>splash2.jpg</splashImage></splashScreens>", "<splashScreens />", "wait 0.5");
+        Assert.StartsWith("scene: Splash\nscene: Loading\n", output);
     }
 
     [Fact]

@@ -72,17 +72,9 @@ public class StartRuleTests
     [Fact]
     public void WithoutLanguageChoiceTheDefaultIsUsedAndTheListHidden()
     {
-        string path = Path.Combine(UnityEngine.Application.streamingAssetsPath, "config.xml");
-        string shipped = File.ReadAllText(path);
-        try {
-            File.WriteAllText(path, shipped.Replace("<langSelectOption>true", "<langSelectOption>false"));
-            string output = Game.Play(Game.Folder(), Game.Menu + "\nclick Options\nshow", "cs_CZ.UTF-8");
-            Assert.Contains("text TextBack: Back\nslider MasterSlider", output);
-            Assert.DoesNotContain("Language", output);
-        }
-        finally {
-            File.WriteAllText(path, shipped);
-        }
+        string output = Game.PlayWithConfig("<langSelectOption>true", "<langSelectOption>false", Game.Menu + "\nclick Options\nshow", "cs_CZ.UTF-8");
+        Assert.Contains("text TextBack: Back\nslider MasterSlider", output);
+        Assert.DoesNotContain("Language", output);
     }
 }
 

@@ -55,11 +55,6 @@ namespace UnityEngine
             return keys.Contains(key.ToString().ToLowerInvariant());
         }
 
-        public static bool GetKey(string name)
-        {
-            return keys.Contains(name);
-        }
-
         /// <summary>
         /// Holds a mouse button over a screen point; pressed says it went down in this frame.
         /// </summary>
