@@ -204,7 +204,7 @@ public class MenuCode : UnityEngine.MonoBehaviour {
 	public void AddProfile() {
 		SoundButton.Instance.ButtonPlay();
 		
-		if (addingText.text == string.Empty || System.IO.Path.GetFileName(addingText.text) != addingText.text || addingText.text.Trim('.') == string.Empty)
+		if (addingText.text == string.Empty || !SaveProfiles.IsFolderName(addingText.text))
 			return;
 			
 		Config.Instance.profiles.Profile1 = addingText.text;

@@ -115,7 +115,6 @@ public class OptionCode : MonoBehaviour
         // Holds only for the value assigned in Awake. Every later change plays the click at the
         // new effects level.
         if (muteSoundOnce) {
-            muteSoundOnce = false;
             return;
         }
         SoundButton.Instance.ButtonPlay();

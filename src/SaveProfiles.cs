@@ -19,6 +19,15 @@ public class SaveProfiles
     public string Profile5 = string.Empty;
     public string ProfileActive = string.Empty;
 
+    /// <summary>
+    /// A profile's saves live in the folder of its name, so the name must be one folder name inside
+    /// the profile area: no separator, and not made only of dots.
+    /// </summary>
+    public static bool IsFolderName(string name)
+    {
+        return Path.GetFileName(name) == name && name.Trim('.') != string.Empty;
+    }
+
     public void Save()
     {
         // Save assumes the directory exists; it is created only by Load, so Load must run first on

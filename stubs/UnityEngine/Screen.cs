@@ -38,7 +38,7 @@ namespace UnityEngine
         public static Vector3 mousePosition;
         static readonly HashSet<int> buttonsDown = new HashSet<int>();
         static readonly HashSet<int> buttonsHeld = new HashSet<int>();
-        static readonly HashSet<string> keys = new HashSet<string>();
+        static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
 
         public static bool GetMouseButtonDown(int button)
         {
@@ -52,7 +52,7 @@ namespace UnityEngine
 
         public static bool GetKeyDown(KeyCode key)
         {
-            return keys.Contains(key.ToString().ToLowerInvariant());
+            return keys.Contains(key);
         }
 
         /// <summary>
@@ -69,7 +69,7 @@ namespace UnityEngine
 
         public static void SetKey(KeyCode key)
         {
-            keys.Add(key.ToString().ToLowerInvariant());
+            keys.Add(key);
         }
 
         internal static void EndFrame()
