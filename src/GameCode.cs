@@ -231,7 +231,6 @@ public class GameCode : MonoBehaviour
         {
             playerLeftNumbers[i] = new ArrayList();
             int count = 0;
-            int maxCount = 0;
             for (int j = playerLevel.levelWidth - 1; j >= 0; j--)
             {
                 // Any code other than 1 breaks a run, so crosses count the same as empty cells.
@@ -240,7 +239,6 @@ public class GameCode : MonoBehaviour
                     if (count != 0)
                     {
                         playerLeftNumbers[i].Add(count);
-                        maxCount++;
                     }
                     count = 0;
                 }
@@ -252,7 +250,6 @@ public class GameCode : MonoBehaviour
             if (count != 0)
             {
                 playerLeftNumbers[i].Add(count);
-                maxCount++;
             }
         }
 
@@ -261,7 +258,6 @@ public class GameCode : MonoBehaviour
         {
             playerTopNumbers[i] = new ArrayList();
             int count = 0;
-            int maxCount = 0;
             for (int j = 0; j < playerLevel.levelHeight; j++)
             {
                 if (playerLevel.currentLevel[j][i] != 1)
@@ -269,7 +265,6 @@ public class GameCode : MonoBehaviour
                     if (count != 0)
                     {
                         playerTopNumbers[i].Add(count);
-                        maxCount++;
                     }
                     count = 0;
                 }
@@ -281,7 +276,6 @@ public class GameCode : MonoBehaviour
             if (count != 0)
             {
                 playerTopNumbers[i].Add(count);
-                maxCount++;
             }
         }
 
@@ -313,8 +307,7 @@ public class GameCode : MonoBehaviour
             }
             for (int j = 0; j < leftNumbers[i].Count ; j++)
             {
-                TextMesh temp = (TextMesh)textLeftNumbers[i][j];
-                temp.color = color;
+                ((TextMesh)textLeftNumbers[i][j]).color = color;
             }
         }
 
@@ -343,8 +336,7 @@ public class GameCode : MonoBehaviour
             }
             for (int j = 0; j < topNumbers[i].Count ; j++)
             {
-                TextMesh temp = (TextMesh)textTopNumbers[i][j];
-                temp.color = color;
+                ((TextMesh)textTopNumbers[i][j]).color = color;
             }
         }
     }
@@ -605,7 +597,6 @@ public class GameCode : MonoBehaviour
         if (playerLevel.levelComplete) {
             return true;
         }
-        bool complete = true;
         for (int i = 0; i < level.levelWidth; i++) {
             for (int j = 0; j < level.levelHeight; j++) {
                 if (level.currentLevel[j][i] == 1 && playerLevel.currentLevel[j][i] == 1) {
@@ -619,16 +610,13 @@ public class GameCode : MonoBehaviour
                 }
             }
         }
-        if (complete) {
-            playerLevel.levelComplete = true;
-            playerLevel.Save(Path.Combine(Application.persistentDataPath, "./StreamingAssets/" + Config.Instance.profiles.ProfileActive + "/PlayerPack" + MenuCode.currentPack + "Level" + MenuCode.currentLevel + ".xml"));
-            gameSound.playCompleteSound();
-            // Colours the clues for the final grid before the tiles are replaced with done tiles.
-            SequenceCheck();
-            FinishedLevel();
-            return true;
-        }
-        return false;
+        playerLevel.levelComplete = true;
+        playerLevel.Save(Path.Combine(Application.persistentDataPath, "./StreamingAssets/" + Config.Instance.profiles.ProfileActive + "/PlayerPack" + MenuCode.currentPack + "Level" + MenuCode.currentLevel + ".xml"));
+        gameSound.playCompleteSound();
+        // Colours the clues for the final grid before the tiles are replaced with done tiles.
+        SequenceCheck();
+        FinishedLevel();
+        return true;
     }
 
     /// <summary>
