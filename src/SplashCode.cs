@@ -7,8 +7,6 @@ using UnityEngine.SceneManagement;
 
 using UnityEngine.UI;
 
-using System.Runtime.CompilerServices;
-
 public class SplashCode : MonoBehaviour
 {
     public Sprite[] splashes;
@@ -67,13 +65,13 @@ public class SplashCode : MonoBehaviour
 
 
 
-        AsyncOperation loadOperation1 =   SceneManager.LoadSceneAsync("Loading");
+        AsyncOperation loadOperation = SceneManager.LoadSceneAsync("Loading");
 
-        while (!loadOperation1.isDone)
+        while (!loadOperation.isDone)
         {
            // Dividing by 0.3 fills the bar once progress reaches 0.3, e.g. progress 0.15 gives
            // 0.5.
-           loadSlider.value = Mathf.Clamp01(loadOperation1.progress / 0.3f);
+           loadSlider.value = Mathf.Clamp01(loadOperation.progress / 0.3f);
             yield return null;
         }
     }
@@ -93,16 +91,12 @@ public class SplashCode : MonoBehaviour
 
     public Sprite LoadSprite(string filePath, float pixelsPerUnit = 100.0f)
 	{
-		Sprite sprite = null;
-
-		Texture2D SpriteTexture = LoadTexture2D(filePath);
-		if (SpriteTexture == null)
+		Texture2D spriteTexture = LoadTexture2D(filePath);
+		if (spriteTexture == null)
 		{
-			return sprite;
+			return null;
 		}
-		sprite = Sprite.Create(SpriteTexture, new Rect(0, 0, SpriteTexture.width, SpriteTexture.height), new Vector2(0, 0), pixelsPerUnit);
-
-		return sprite;
+		return Sprite.Create(spriteTexture, new Rect(0, 0, spriteTexture.width, spriteTexture.height), new Vector2(0, 0), pixelsPerUnit);
 	}
 	public Texture2D LoadTexture2D( string filePath )
 	{
