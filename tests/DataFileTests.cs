@@ -5,7 +5,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Job 11: the data files as public calls.
+// The data files as public calls.
 public class DataFileTests
 {
     static string FreshFolder()

@@ -1,7 +1,7 @@
 using System.IO;
 using Xunit;
 
-// The rules that the jobs rest on, grouped by screen.
+// The rules that play rests on, grouped by screen.
 public class PuzzleRuleTests
 {
     [Fact]
@@ -52,7 +52,7 @@ public class PuzzleRuleTests
         Assert.Contains("text LevelText: Pack 1 Level1 | W=5 H=5", output);
         Assert.Contains("sound: click\nsound: complete", output);
         Assert.Contains("text LevelText: Pack 1 Level1 | COMPLETED", output);
-        Assert.Contains(JobTests.Solved, output);
+        Assert.Contains(PlayTests.Solved, output);
         output = Game.Play(Game.Folder("Ann"), Game.Level1 + "\nshow\nclick Solve");
         Assert.DoesNotContain("LevelText", output);
         Assert.EndsWith("no button Solve is shown\n", output);

@@ -3,8 +3,8 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-// One test for each of jobs 1-10 of jobs.md, played through the start as a player does.
-public class JobTests
+// One test for each thing a player does, played through the start as a player does it.
+public class PlayTests
 {
     const string Start = "               +   +   +   +   +\n              1k   +   +   +  1k\n              1k  1k  5k  1k  1k\n"
         + "   +   +  3k   .   .   .   .   .\n   +   +  1k   .   .   .   .   .\n   +  1k  3k   .   .   .   .   .\n"
