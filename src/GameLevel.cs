@@ -28,7 +28,7 @@ public class GameLevel {
     /// <summary>
     /// Readers reject DTDs and resolve no external resources.
     /// </summary>
-    private static XmlReaderSettings SafeReaderSettings() {
+    internal static XmlReaderSettings SafeReaderSettings() {
         var settings = new XmlReaderSettings();
         settings.DtdProcessing = DtdProcessing.Prohibit;
         settings.XmlResolver = null;

@@ -62,11 +62,8 @@ public class Language
 	{
 		var path = Path.Combine(UnityEngine.Application.streamingAssetsPath, "./Loc/Localization-" + code + ".xml");
 		var serializer = new XmlSerializer(typeof(Language));
-		var settings = new XmlReaderSettings();
-		settings.DtdProcessing = DtdProcessing.Prohibit;
-		settings.XmlResolver = null;
 		using(var stream = new FileStream(path, FileMode.Open, FileAccess.Read))
-		using(var reader = XmlReader.Create(stream, settings))
+		using(var reader = XmlReader.Create(stream, GameLevel.SafeReaderSettings()))
 		{
 			return serializer.Deserialize(reader) as Language;
 		}
