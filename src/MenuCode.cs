@@ -204,7 +204,7 @@ public class MenuCode : UnityEngine.MonoBehaviour {
 	public void AddProfile() {
 		SoundButton.Instance.ButtonPlay();
 		
-		if (addingText.text == string.Empty || !SaveProfiles.IsFolderName(addingText.text))
+		if (!SaveProfiles.IsFolderName(addingText.text))
 			return;
 			
 		Config.Instance.profiles.Profile1 = addingText.text;

@@ -261,7 +261,7 @@ public class ProfileCode : MonoBehaviour
     public void AddProfile() {
         SoundButton.Instance.ButtonPlay();
         string newName = addingText.text;
-        if (newName == string.Empty || !SaveProfiles.IsFolderName(newName)) {
+        if (!SaveProfiles.IsFolderName(newName)) {
             return;
         }
         // A name that matches an existing profile is refused, and focus goes back to the field so

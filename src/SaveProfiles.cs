@@ -21,7 +21,7 @@ public class SaveProfiles
 
     /// <summary>
     /// A profile's saves live in the folder of its name, so the name must be one folder name inside
-    /// the profile area: no separator, and not made only of dots.
+    /// the profile area: not empty, no separator, and not made only of dots.
     /// </summary>
     public static bool IsFolderName(string name)
     {
