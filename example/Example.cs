@@ -172,6 +172,7 @@ static class Example
             Slider slider = go.GetComponent<Slider>();
             Dropdown dropdown = go.GetComponent<Dropdown>();
             Image image = go.GetComponent<Image>();
+            Tilemap tilemap = go.GetComponent<Tilemap>();
             if (text != null) {
                 Console.WriteLine("text " + go.name + ": " + text.text.Replace("\n", " | "));
             }
@@ -190,8 +191,8 @@ static class Example
             if (dropdown != null) {
                 Console.WriteLine("dropdown " + go.name + ": " + string.Join(" | ", dropdown.options.Select((o, i) => (i == dropdown.value ? "*" : "") + o.text)));
             }
-            if (go.GetComponent<Tilemap>() != null) {
-                ShowGrid(go.GetComponent<Tilemap>(), go.transform.parent.GetComponent<Grid>());
+            if (tilemap != null) {
+                ShowGrid(tilemap, go.transform.parent.GetComponent<Grid>());
             }
         }
     }
