@@ -8,15 +8,10 @@ using Xunit;
 // The data files as public calls.
 public class DataFileTests
 {
-    static string FreshFolder()
-    {
-        return Path.Combine(Path.GetTempPath(), "program-tests", Guid.NewGuid().ToString());
-    }
-
     [Fact]
     public void LevelIsSavedAndReadBackThroughEveryLoad()
     {
-        string folder = FreshFolder();
+        string folder = Game.FreshFolder();
         Directory.CreateDirectory(folder);
         string path = Path.Combine(folder, "level.xml");
         GameLevel level = new GameLevel { levelName = "Cross", levelComplete = true };
@@ -81,7 +76,7 @@ public class DataFileTests
     [Fact]
     public void ProfilesAreSavedLoadedAndReadFromText()
     {
-        Application.persistentDataPath = FreshFolder();
+        Application.persistentDataPath = Game.FreshFolder();
         SaveProfiles fresh = SaveProfiles.Load();
         Assert.True(Directory.Exists(Path.Combine(Application.persistentDataPath, "StreamingAssets")));
         Assert.Equal(0, fresh.SelectedProfile);

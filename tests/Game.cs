@@ -13,11 +13,19 @@ static class Game
     public const string Level1 = "wait 3.5\nclick Play\nclick Pack1\nclick Level1";
 
     /// <summary>
+    /// A path for a new data folder, not yet made.
+    /// </summary>
+    public static string FreshFolder()
+    {
+        return Path.Combine(Path.GetTempPath(), "program-tests", Guid.NewGuid().ToString());
+    }
+
+    /// <summary>
     /// A fresh data folder; with a name, that profile exists and is active.
     /// </summary>
     public static string Folder(string profile = null)
     {
-        string folder = Path.Combine(Path.GetTempPath(), "program-tests", Guid.NewGuid().ToString());
+        string folder = FreshFolder();
         Directory.CreateDirectory(Path.Combine(folder, "StreamingAssets"));
         if (profile != null) {
             File.WriteAllText(Path.Combine(folder, "StreamingAssets", "profiles.xml"), "<Profiles><SelectedProfile>1</SelectedProfile><Profile1>" + profile + "</Profile1><ProfileActive>" + profile + "</ProfileActive></Profiles>");
